@@ -418,7 +418,9 @@ namespace TextTranslator
                     // Only the source text is URL-encoded. The language codes go in as they are
                     // and always come from the GoogleLanguages table. The code "auto" lets the
                     // service detect the source language.
-                    translation = webClient.DownloadString("https://translate.google.com/translate_a/t?client=t&text=" + HttpUtility.UrlEncode(SourceText) + "&hl=en&sl=" + SourceLanguageCode + "&tl=" + TargetLanguageCode + "&ie=UTF-8&oe=UTF-8&multires=1&prev=btn&ssel=0&tsel=0&uptl=" + TargetLanguageCode + "&alttl=en&sc=1");
+                    // TEXT_TRANSLATOR_URL, when set, replaces the service's base address.
+                    string serviceUrl = Environment.GetEnvironmentVariable("TEXT_TRANSLATOR_URL") ?? "https://translate.google.com";
+                    translation = webClient.DownloadString(serviceUrl + "/translate_a/t?client=t&text=" + HttpUtility.UrlEncode(SourceText) + "&hl=en&sl=" + SourceLanguageCode + "&tl=" + TargetLanguageCode + "&ie=UTF-8&oe=UTF-8&multires=1&prev=btn&ssel=0&tsel=0&uptl=" + TargetLanguageCode + "&alttl=en&sc=1");
                 }
 
                 if (!string.IsNullOrEmpty(translation))
