@@ -7,6 +7,7 @@ Start it with: python3 stubs/translate_service.py 8089
 and point the plugin at it with TEXT_TRANSLATOR_URL=http://127.0.0.1:8089
 """
 import json
+import re
 import subprocess
 import sys
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
@@ -44,13 +45,18 @@ class Handler(BaseHTTPRequestHandler):
         pair = find_pair(sl, tl)
         if pair is None:
             return self.answer(400, "apertium has no pair from %s to %s" % (sl, tl))
-        done = subprocess.run(["apertium", "-u", pair], input=text, capture_output=True, text=True)
-        if done.returncode != 0:
-            return self.answer(500, done.stderr)
+        # Like the online service, it answers one segment per sentence; each segment's translation
+        # keeps the spaces that follow its sentence.
+        segments = []
+        for sentence in re.findall(r".+?(?:[.!?]\s+|$)", text, re.S) or [text]:
+            done = subprocess.run(["apertium", "-u", pair], input=sentence, capture_output=True, text=True)
+            if done.returncode != 0:
+                return self.answer(500, done.stderr)
+            translated = done.stdout.strip() + sentence[len(sentence.rstrip()):]
+            segments.append('[%s,%s,"",""]' % (json.dumps(translated, ensure_ascii=False),
+                                               json.dumps(sentence, ensure_ascii=False)))
         source = PLUGIN_CODES[pair.split("-")[0]]
-        body = '[[[%s,%s,"",""]],,"%s"]' % (json.dumps(done.stdout.strip(), ensure_ascii=False),
-                                           json.dumps(text, ensure_ascii=False), source)
-        self.answer(200, body)
+        self.answer(200, '[[%s],,"%s"]' % (",".join(segments), source))
 
     def answer(self, status, body):
         data = body.encode("utf-8")

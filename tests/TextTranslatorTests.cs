@@ -80,6 +80,8 @@ namespace PluginTests
         public void EnglishTextComesBackInSpanish()
         {
             Assert.Equal("Hola, cómo eres?", Translate("Hello, how are you?", "English", "Spanish"));
+            // The service answers each sentence as its own segment.
+            Assert.Equal("Hola, cómo eres? La tienda está cerrada.", Translate("Hello, how are you? The shop is closed.", "English", "Spanish"));
         }
 
         [Fact]

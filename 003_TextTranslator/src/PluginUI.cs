@@ -433,6 +433,13 @@ namespace TextTranslator
                         // throws ArgumentOutOfRangeException, which the catch below turns into an
                         // error message.
                         translation = values[0].Remove(0, 4);
+                        // The service returns each further sentence as its own segment. Its
+                        // translation follows the "],[" that opens it and ends at the next ","
+                        // separator, so it is appended.
+                        foreach (string value in values.Where(v => v.Contains("\"],[\"")))
+                        {
+                            translation += value.Substring(value.IndexOf("\"],[\"") + 5);
+                        }
                     }
                 }
             }
