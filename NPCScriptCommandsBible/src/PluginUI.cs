@@ -87,26 +87,26 @@ namespace NPCScriptCommandsBible
                     {
                     string partValue;
 
-                    foreach (string allCommds in scriptCommandsListContent)
+                    foreach (string scriptCommandsPart in scriptCommandsListContent)
                         {
-                        partValue = allCommds.Trim();
+                        partValue = scriptCommandsPart.Trim();
                         if (partValue.Length > 0)
                             {
-                            string commdCmd = GetCommandAlias(partValue);
+                            string commandAlias = GetCommandAlias(partValue);
                             // Blocks whose first token does not start with '*' give an empty
                             // alias. They are skipped entirely, so they are neither suggested nor
                             // searchable.
-                            if (!string.IsNullOrEmpty(commdCmd))
+                            if (!string.IsNullOrEmpty(commandAlias))
                                 {
                                 // Autocompleted collecion the start chars
-                                MyAutoCompleteStringCollection.Add(commdCmd);
+                                MyAutoCompleteStringCollection.Add(commandAlias);
                                 
                                 // Getting the command alias information
                                 string[] commandUsages = GetCommandUsage(partValue);
                                 if (commandUsages.Length > 1)
                                     {
                                     // The loop starts at 0, so the first usage line, whose name
-                                    // normally equals commdCmd, is visited too. The Contains check
+                                    // normally equals commandAlias, is visited too. The Contains check
                                     // keeps that name and repeated alternative names from being
                                     // added twice.
                                     for (int cUsage = 0; cUsage < commandUsages.Length; cUsage++)
@@ -123,15 +123,12 @@ namespace NPCScriptCommandsBible
                                     new ScriptCommand
                                         {
                                         // Command Alias
-                                        Alias = commdCmd,
+                                        Alias = commandAlias,
                                         // Command Usage
                                         Usage = commandUsages,
                                         // Command Info
                                         Info = GetCommandInfo(partValue)                                
                                         });
-                                // This clears only the local variable. The ScriptCommand added
-                                // above keeps its own reference to the array.
-                                commandUsages = null;
                                 }       
                             }
                         }                       
@@ -241,10 +238,10 @@ namespace NPCScriptCommandsBible
             // Checking if the invoked command has usages
             foreach (string cmd in cmdLines)
                 {
-                string cmdSplited = cmd.Trim();
-                if (cmdSplited.Length > 0 && cmdSplited[0] == '*')
+                string cmdTrimmed = cmd.Trim();
+                if (cmdTrimmed.Length > 0 && cmdTrimmed[0] == '*')
                     {
-                    commandUsage.Add(cmdSplited);
+                    commandUsage.Add(cmdTrimmed);
                     }
                 }
             return commandUsage.ToArray();
@@ -264,17 +261,17 @@ namespace NPCScriptCommandsBible
             // Get the raw text
             foreach (var line in cmdLines)
                 {
-                string lineSplited = line.Trim();
+                string lineTrimmed = line.Trim();
                 // A blank line becomes a paragraph break. A line starting with whitespace keeps
                 // its own line break, while other lines are joined with a space so wrapped prose
                 // reflows. The untrimmed line is appended so its indentation survives for
                 // highlighting in Search. Char.IsWhiteSpace(line, 0) cannot fail here because the
                 // trimmed line is non-empty.
-                if (lineSplited.Length == 0)
+                if (lineTrimmed.Length == 0)
                     {
                     commandInfo += "\r\n\r\n";
                     }
-                else if (lineSplited[0] != '*')
+                else if (lineTrimmed[0] != '*')
                     {
                     commandInfo += line + (Char.IsWhiteSpace(line, 0) ? "\r\n" : " ");
                     }
