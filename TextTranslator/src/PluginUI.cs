@@ -300,20 +300,20 @@ namespace TextTranslator
             // leaves the source text unchanged.
             myPluginQuery.myPluginQueryHandler += new PluginQuery.PluginQueryHandler(OnSearch);
 
-            ContextMenu context1 = new ContextMenu();
-            MenuItem mi1 = new MenuItem("Copy");
-            mi1.Click += new EventHandler(mi1_Copy);
-            context1.MenuItems.Add(mi1);
-            mi1 = new MenuItem("Paste");
-            mi1.Click += new EventHandler(mi1_Paste);
-            context1.MenuItems.Add(mi1);
-            this.translateSource.ContextMenu = context1;
+            ContextMenu sourceMenu = new ContextMenu();
+            MenuItem sourceMenuItem = new MenuItem("Copy");
+            sourceMenuItem.Click += new EventHandler(translateSource_Copy);
+            sourceMenu.MenuItems.Add(sourceMenuItem);
+            sourceMenuItem = new MenuItem("Paste");
+            sourceMenuItem.Click += new EventHandler(translateSource_Paste);
+            sourceMenu.MenuItems.Add(sourceMenuItem);
+            this.translateSource.ContextMenu = sourceMenu;
 
-            ContextMenu context2 = new ContextMenu();
-            MenuItem mi2 = new MenuItem("Copy");
-            mi2.Click += new EventHandler(mi2_Copy);
-            context2.MenuItems.Add(mi2);
-            this.translationResult.ContextMenu = context2;
+            ContextMenu resultMenu = new ContextMenu();
+            MenuItem resultMenuItem = new MenuItem("Copy");
+            resultMenuItem.Click += new EventHandler(translationResult_Copy);
+            resultMenu.MenuItems.Add(resultMenuItem);
+            this.translationResult.ContextMenu = resultMenu;
 
             foreach (var l in GoogleLanguages)
             {
@@ -336,7 +336,7 @@ namespace TextTranslator
             toLang.AutoCompleteCustomSource = MyAutoCompleteStringCollection;
         }
 
-        private void mi1_Copy(object sender, EventArgs e) 
+        private void translateSource_Copy(object sender, EventArgs e) 
         { 
             // Copies only when something is selected.
             if (translateSource.SelectionLength > 0) 
@@ -345,7 +345,7 @@ namespace TextTranslator
             }
         }
 
-        private void mi1_Paste(object sender, EventArgs e) 
+        private void translateSource_Paste(object sender, EventArgs e) 
         {
             var clipText = Clipboard.GetText();
             if (!string.IsNullOrEmpty(clipText))
@@ -357,7 +357,7 @@ namespace TextTranslator
             }
         }
 
-        private void mi2_Copy(object sender, EventArgs e) 
+        private void translationResult_Copy(object sender, EventArgs e) 
         {
             if (translationResult.SelectionLength > 0)
             {
@@ -390,13 +390,13 @@ namespace TextTranslator
             }
             else
             {
-                var sList = new List<string>();
+                var errors = new List<string>();
                 if (fromLanguage == null)
-                    sList.Add("Invalid [From] Language");
+                    errors.Add("Invalid [From] Language");
                 if (toLanguage == null)
-                    sList.Add("Invalid [To] Language");
+                    errors.Add("Invalid [To] Language");
                 // Both messages can appear, one per line.
-                translationResult.Text = string.Join("\r\n", sList.ToArray());
+                translationResult.Text = string.Join("\r\n", errors.ToArray());
             }
 
             translateButton.Enabled = true;
